@@ -30,14 +30,14 @@ namespace ResourceWorkshop
 		{
 			if (menuText == GetMenuItemText("mnuNew"))
 			{
-				// Check runs before New, Open, Convert and Combine only.
-				this.parentForm.Check();
-				this.New();
+				// Check runs before New, Open, Convert and Combine only, and they run only when it passes.
+				if (this.parentForm.Check())
+					this.New();
 			}
 			else if (menuText == GetMenuItemText("mnuOpen"))
 			{
-				this.parentForm.Check();
-				this.Open();
+				if (this.parentForm.Check())
+					this.Open();
 			}
 			else if (menuText == GetMenuItemText("mnuClose"))
 			{
@@ -121,13 +121,13 @@ namespace ResourceWorkshop
 			}
 			else if (menuText == GetMenuItemText("mnuConvert"))
 			{
-				this.parentForm.Check();
-				this.Convert();
+				if (this.parentForm.Check())
+					this.Convert();
 			}
 			else if (menuText == GetMenuItemText("mnuCombine"))
 			{
-				this.parentForm.Check();
-				this.Combine();
+				if (this.parentForm.Check())
+					this.Combine();
 			}
 			else if (menuText == GetMenuItemText("mnuRelate"))
 			{
@@ -585,7 +585,7 @@ namespace ResourceWorkshop
 		/// Menu texts may carry a two-character prefix whose second character is a digit; "12Save"
 		/// becomes "Save". Texts of two characters or fewer stay as they are.
 		/// </summary>
-		private string GetMenuItemText(string strMenuItemName)
+		public string GetMenuItemText(string strMenuItemName)
 		{
 			string vsMenuItemText = this.parentForm.rmMain.GetString(strMenuItemName + "_Text");
 			if (vsMenuItemText.Length > 2 && Char.IsNumber(vsMenuItemText, 1) == true)

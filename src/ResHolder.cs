@@ -155,12 +155,145 @@ namespace ResourceWorkshop
 			sw.Close();
 		}
 
+		/// <summary>
+		/// Takes the NAME "VALUE" (or NAME, "VALUE") lines of every STRINGTABLE block; everything
+		/// else in the script is skipped.
+		/// </summary>
 		private void ReadRcFile(string p_FileName)
 		{
+			StreamReader sr=new StreamReader((System.IO.Stream)File.OpenRead(p_FileName));
+			bool InTable=false, InBlock=false;
+			int Pos;
+
+			string line=sr.ReadLine();
+			while (line != null)
+			{
+				line=line.Trim();
+				if (!InTable)
+				{
+					InTable=line.ToUpper().StartsWith("STRINGTABLE");
+				}
+				else if (!InBlock)
+				{
+					InBlock=(line.ToUpper()=="BEGIN" || line=="{");
+				}
+				else if (line.ToUpper()=="END" || line=="}")
+				{
+					InTable=false;
+					InBlock=false;
+				}
+				else if (!line.StartsWith("//"))
+				{
+					Pos=line.IndexOf("\"");
+					if (Pos > 0)
+					{
+						string ResName=line.Substring(0, Pos).Trim().TrimEnd(',').Trim();
+						this.propsCollection.Add(new ResourceDescriptor(this, ResName, RcUnescape(line.Substring(Pos + 1))));
+					}
+				}
+				line=sr.ReadLine();
+			}
+			sr.Close();
 		}
 
+		/// <summary>
+		/// The value of a script string, up to its closing quote, with "" \\ \n \r \t undone.
+		/// </summary>
+		private static string RcUnescape(string p_Text)
+		{
+			StringBuilder sb=new StringBuilder();
+			for (int i=0; i < p_Text.Length; i++)
+			{
+				char c=p_Text[i];
+				char next=(i + 1 < p_Text.Length) ? p_Text[i + 1] : '\0';
+				if (c=='"' && next!='"')
+					break;
+				if (c=='"' || c=='\\')
+				{
+					i++;
+					switch (next)
+					{
+						case 'n': c='\n'; break;
+						case 'r': c='\r'; break;
+						case 't': c='\t'; break;
+						default: c=next; break;
+					}
+				}
+				sb.Append(c);
+			}
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Reads the entries of compiled Win32 resources: RT_RCDATA entries named by a string as
+		/// UTF-16 strings, and RT_STRING tables, where string i of block n is the resource named
+		/// (n-1)*16+i. Other entries are skipped.
+		/// </summary>
 		private void ReadResFile(string p_FileName)
 		{
+			BinaryReader br=new BinaryReader((System.IO.Stream)File.OpenRead(p_FileName));
+			try
+			{
+				Stream st=br.BaseStream;
+				while (st.Position + 8 <= st.Length)
+				{
+					long Start=st.Position;
+					int DataSize=br.ReadInt32();
+					int HeaderSize=br.ReadInt32();
+					object ResType=ReadResId(br);
+					object ResName=ReadResId(br);
+					st.Position=Start + HeaderSize;
+					byte[] Data=br.ReadBytes(DataSize);
+					// Each entry starts on a DWORD boundary.
+					st.Position=(Start + HeaderSize + DataSize + 3) & ~3L;
+
+					if (ResType.Equals(RT_RCDATA) && ResName is string)
+					{
+						this.propsCollection.Add(new ResourceDescriptor(this, (string)ResName, Encoding.Unicode.GetString(Data)));
+					}
+					else if (ResType.Equals(RT_STRING) && ResName is int)
+					{
+						int Pos=0;
+						for (int i=0; i < 16 && Pos + 2 <= Data.Length; i++)
+						{
+							int Length=BitConverter.ToUInt16(Data, Pos);
+							Pos+=2;
+							if (Length > 0)
+							{
+								string ResId=(((int)ResName - 1) * 16 + i).ToString();
+								this.propsCollection.Add(new ResourceDescriptor(this, ResId, Encoding.Unicode.GetString(Data, Pos, Length * 2)));
+								Pos+=Length * 2;
+							}
+						}
+					}
+				}
+			}
+			finally
+			{
+				br.Close();
+			}
+		}
+
+		private const int RT_STRING=6;
+		private const int RT_RCDATA=10;
+
+		/// <summary>
+		/// A TYPE or NAME of a .res header: an ordinal (0xFFFF then a WORD) as an int, or a
+		/// zero-terminated UTF-16 string.
+		/// </summary>
+		private static object ReadResId(BinaryReader br)
+		{
+			int c=br.ReadUInt16();
+			if (c==0xFFFF)
+				return (int)br.ReadUInt16();
+
+			StringBuilder sb=new StringBuilder();
+			while (c!=0)
+			{
+				sb.Append((char)c);
+				c=br.ReadUInt16();
+			}
+			return sb.ToString();
 		}
 
 		private void ReadResXFile(string p_FileName)
@@ -241,12 +374,93 @@ namespace ResourceWorkshop
 			}
 		}
 
+		/// <summary>
+		/// Writes the string resources into one STRINGTABLE block; other values are skipped.
+		/// </summary>
 		private void WriteRcFile(string fileName)
 		{
+			StreamWriter sw=new StreamWriter((System.IO.Stream)File.Create(fileName), System.Text.Encoding.UTF8);
+			try
+			{
+				sw.WriteLine("STRINGTABLE");
+				sw.WriteLine("BEGIN");
+				foreach(ResourceDescriptor prop in this.propsCollection)
+				{
+					if (prop.ResourceValue!=null && prop.ResourceValue.GetType().Equals(typeof(System.String)))
+					{
+						string value=((string)prop.ResourceValue).Replace("\\", "\\\\").Replace("\"", "\"\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t");
+						sw.WriteLine("    " + prop.ResourceName + " \"" + value + "\"");
+					}
+				}
+				sw.WriteLine("END");
+			}
+			finally
+			{
+				this.dirty=false;
+				sw.Close();
+			}
 		}
 
+		/// <summary>
+		/// Writes the empty entry that begins a .res file, then each string resource as an
+		/// RT_RCDATA entry named by the resource's name, its data the UTF-16 text without a
+		/// terminator. Other values are skipped.
+		/// </summary>
 		private void WriteResFile(string fileName)
 		{
+			BinaryWriter bw=new BinaryWriter((System.IO.Stream)File.Create(fileName));
+			try
+			{
+				WriteResEntry(bw, 0, 0, new byte[0]);
+				foreach(ResourceDescriptor prop in this.propsCollection)
+				{
+					if (prop.ResourceValue!=null && prop.ResourceValue.GetType().Equals(typeof(System.String)))
+					{
+						WriteResEntry(bw, RT_RCDATA, prop.ResourceName, Encoding.Unicode.GetBytes((string)prop.ResourceValue));
+					}
+				}
+			}
+			finally
+			{
+				this.dirty=false;
+				bw.Close();
+			}
+		}
+
+		/// <summary>
+		/// One entry: its header, with TYPE and NAME each an ordinal (int) or a string, then the
+		/// data, each padded to a DWORD boundary.
+		/// </summary>
+		private static void WriteResEntry(BinaryWriter bw, object ResType, object ResName, byte[] Data)
+		{
+			MemoryStream ms=new MemoryStream();
+			BinaryWriter ids=new BinaryWriter(ms);
+			foreach (object ResId in new object[] {ResType, ResName})
+			{
+				if (ResId is int)
+				{
+					ids.Write((ushort)0xFFFF);
+					ids.Write((ushort)(int)ResId);
+				}
+				else
+				{
+					ids.Write(Encoding.Unicode.GetBytes((string)ResId + "\0"));
+				}
+			}
+			while (ms.Length % 4 != 0)
+				ids.Write((byte)0);
+
+			bw.Write(Data.Length);						//DataSize
+			bw.Write((int)(8 + ms.Length + 16));		//HeaderSize
+			bw.Write(ms.ToArray());
+			bw.Write(0);								//DataVersion
+			bw.Write((ushort)0);						//MemoryFlags
+			bw.Write((ushort)0);						//LanguageId
+			bw.Write(0);								//Version
+			bw.Write(0);								//Characteristics
+			bw.Write(Data);
+			while (bw.BaseStream.Position % 4 != 0)
+				bw.Write((byte)0);
 		}
 		private void WriteResXFile(string fileName)
 		{

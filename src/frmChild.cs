@@ -185,6 +185,8 @@ namespace ResourceWorkshop
 				strTitle							= p_ParentForm.rmMain.GetString("dlgTitle3");
 				DialogResult result					= MessageBox.Show(strText, strTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				if(result == DialogResult.Yes) {
+					// Save works on the active child, so this one is activated first, as SaveAll does.
+					this.Activate();
 					p_ParentForm.myMenu.Save();
 					return ;
 				}
