@@ -13,6 +13,22 @@ namespace ResourceWorkshop
 		public ResGrid()
 		{
 		}
+
+		/// <summary>
+		/// Setting the object the grid shows already rebuilds its rows, so they follow the
+		/// holder's changes; Mono's grid would keep the old rows.
+		/// </summary>
+		public new object SelectedObject
+		{
+			get{ return base.SelectedObject; }
+			set
+			{
+				if (base.SelectedObject == value)
+					this.Refresh();
+				else
+					base.SelectedObject = value;
+			}
+		}
 	}
 
 	

@@ -135,6 +135,8 @@ namespace ResourceWorkshop
 			Closing += new System.ComponentModel.CancelEventHandler(frmChild_Closing);
 			Closed += new EventHandler(frmChild_Closed);
 			Enter += new EventHandler(frmChild_Enter);
+			// Mono raises no Enter when an MDI child becomes active, only Activated.
+			Activated += new EventHandler(frmChild_Enter);
 			ResumeLayout(false);
 
 		}
@@ -312,7 +314,7 @@ namespace ResourceWorkshop
 							break;
 						case "System.Drawing.Color":
 							// The value text is read as a packed ARGB integer, so 255 gives
-							// Color.FromArgb(0,0,255).
+							// Color.FromArgb(0,0,0,255).
 							ResourceValue							= Color.FromArgb(Convert.ToInt32(fAdd.txtValue.Text));
 							break;
 					}
@@ -331,9 +333,11 @@ namespace ResourceWorkshop
 					MessageBox.Show(this, strText, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			
 				}
-				catch(ArgumentException ) 
+				catch(Exception ) 
 				{
-			
+					// Anything else comes from reading the value or its file: a file that is no image gives
+					// ArgumentException or, from Image.FromFile, OutOfMemoryException; a missing file
+					// FileNotFoundException; a Color value that is no number FormatException.
 					string strText			= p_ParentForm.rmMain.GetString("ErrorInfo5");
 					string strTitle			= p_ParentForm.rmMain.GetString("AppTitle");
 					MessageBox.Show(this, strText, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -446,7 +450,7 @@ namespace ResourceWorkshop
 			// entry it just re-added. SourceChild is set to null after a cut-paste, so calling
 			// this again before a new copy or cut throws here.
 			if(!frmMain.SourceChild.Equals(this)) {
-				foreach(ResourceDescriptor rd in frmMain.Clipboard) {
+				foreach(ResourceDescriptor rd in frmMain.Clipboard.ToArray()) {
 					// An existing entry with the same name is replaced, not duplicated.
 					if(myResHolder.CheckProperties(rd.ResourceName)) {
 						myResHolder.Delete(rd.ResourceName);
@@ -454,8 +458,8 @@ namespace ResourceWorkshop
 					myResHolder.Add(rd.ResourceName, rd.ResourceValue);
 					// A cut moves the entry: it is removed from the source, the source is marked
 					// unsaved, and the clipboard and Paste commands are cleared. This happens
-					// inside the loop, but the clipboard holds only one descriptor, so it runs
-					// once.
+					// inside the loop, which runs over a copy of the clipboard for that; the
+					// clipboard holds only one descriptor, so it runs once.
 					if(((frmMain)this.ParentForm).IsCut) {
 						frmMain.SourceChild.myResHolder.Delete(rd.ResourceName);
 						frmMain.SourceChild.myResGrid.SelectedObject = frmMain.SourceChild.myResHolder;
