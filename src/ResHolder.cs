@@ -29,6 +29,28 @@ namespace ResourceWorkshop
 					base.SelectedObject = value;
 			}
 		}
+
+		private bool IsEnabledChanging=false;
+
+		/// <summary>
+		/// Mono's grid rebuilds its rows on every Refresh and selects the first; its controls
+		/// call Refresh when their form is disabled or enabled, as around every modal dialog.
+		/// There the grid is only repainted, so its rows and selection stay, as on .NET.
+		/// </summary>
+		protected override void OnEnabledChanged(EventArgs e)
+		{
+			IsEnabledChanging=true;
+			base.OnEnabledChanged(e);
+			IsEnabledChanging=false;
+		}
+
+		public override void Refresh()
+		{
+			if (IsEnabledChanging)
+				this.Invalidate(true);
+			else
+				base.Refresh();
+		}
 	}
 
 	
