@@ -16,7 +16,8 @@ namespace ResourceWorkshop
 
 		/// <summary>
 		/// Setting the object the grid shows already rebuilds its rows, so they follow the
-		/// holder's changes; Mono's grid would keep the old rows.
+		/// holder's changes; Mono's grid would keep the old rows. The rebuilt grid selects a new
+		/// row, and tells so as .NET's does; Mono's would not.
 		/// </summary>
 		public new object SelectedObject
 		{
@@ -24,7 +25,12 @@ namespace ResourceWorkshop
 			set
 			{
 				if (base.SelectedObject == value)
+				{
+					GridItem myOldItem=this.SelectedGridItem;
 					this.Refresh();
+					if (this.SelectedGridItem!=null && this.SelectedGridItem!=myOldItem)
+						this.OnSelectedGridItemChanged(new SelectedGridItemChangedEventArgs(myOldItem, this.SelectedGridItem));
+				}
 				else
 					base.SelectedObject = value;
 			}

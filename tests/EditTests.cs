@@ -44,6 +44,9 @@ namespace ResourceWorkshop.Tests
 			frmChild child = (frmChild)main.ActiveMdiChild;
 
 			Desk.Answering(delegate { Desk.Menu(main, "mnuAdd"); }, AddAnswer("Greeting", "System.String", "Hello", ""));
+			// The first row of an empty document is selected, and the row commands follow.
+			Assert.Equal("Greeting", Desk.Grid(child).SelectedGridItem.Label);
+			Assert.True(main.myNiceMenu.SearchNiceMenuItem("Re&name...").Enabled);
 			Desk.Answering(delegate { Desk.Menu(main, "mnuAdd"); }, AddAnswer("Logo", "System.Drawing.Bitmap", "", picture));
 			Desk.Answering(delegate { Desk.Menu(main, "mnuAdd"); }, AddAnswer("Back", "System.Drawing.Color", "255", ""));
 			Assert.Equal("Back;Greeting;Logo", Desk.Rows(child));

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,6 +19,11 @@ namespace ResourceWorkshop.Tests
 			foreach (string name in new string[] { "&Delete", "Cu&t", "&Paste" })
 				Assert.False(main.myNiceMenu.SearchNiceMenuItem(name).Enabled);
 			Assert.False(main.tlbMain.Buttons[15].Enabled);
+
+			// A toolbar button runs its menu item's command.
+			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(main.tlbMain, new object[] { new ToolBarButtonClickEventArgs(main.tlbMain.Buttons[0]) });
+			Assert.Single(main.MdiChildren);
 			main.Dispose();
 		}
 	}
