@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -19,18 +20,12 @@ namespace ResourceWorkshop.Tests
 
 		public static frmMain Start()
 		{
-			foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+			foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
 				f.Dispose();
 			frmMain main = new frmMain();
 			main.Show();
 			Application.DoEvents();
 			return main;
-		}
-
-		static IEnumerable<Form> Cast(this FormCollection forms)
-		{
-			foreach (Form f in forms)
-				yield return f;
 		}
 
 		/// <summary>Runs a command of the main menu by its resource name, as a click on it does.</summary>
@@ -54,7 +49,7 @@ namespace ResourceWorkshop.Tests
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
 				{
 					if (!f.Modal || !f.Visible || seen.Contains(f))
 						continue;
