@@ -97,7 +97,8 @@ namespace ResourceWorkshop.Tests
 				Desk.Answering(delegate { Desk.Menu(main, "mnuHowToRegister"); }, Desk.Click(DialogResult.OK)));
 			Desk.Menu(main, "mnuAbout");
 			frmAbout about = Desk.Open<frmAbout>();
-			Assert.Equal("Version " + Application.ProductVersion, Desk.Find<Label>(about, "lblVersion").Text);
+			// The plain version, with no source revision after it to wrap out of the label.
+			Assert.Equal("Version 1.0.0", Desk.Find<Label>(about, "lblVersion").Text);
 			Desk.Find<Button>(about, "cmdOK").PerformClick();
 			Assert.Null(Desk.Open<frmAbout>());
 			main.Dispose();
