@@ -346,14 +346,20 @@ namespace ResourceWorkshop
 			string resName;
 			object resObject;
 
-			IDictionaryEnumerator id = rr.GetEnumerator();
-			while (id.MoveNext())
+			try
 			{
-				resName = (string)id.Key;
-				resObject = id.Value;
-				this.propsCollection.Add(new ResourceDescriptor(this, resName, resObject));
+				IDictionaryEnumerator id = rr.GetEnumerator();
+				while (id.MoveNext())
+				{
+					resName = (string)id.Key;
+					resObject = id.Value;
+					this.propsCollection.Add(new ResourceDescriptor(this, resName, resObject));
+				}
 			}
-			rr.Close();
+			finally
+			{
+				rr.Close();
+			}
 		}
 
 		private void ReadResourceFile(string p_FileName)
@@ -362,14 +368,20 @@ namespace ResourceWorkshop
 			string resName;
 			object resObject;
 
-			IDictionaryEnumerator id = rr.GetEnumerator();
-			while (id.MoveNext())
+			try
 			{
-				resName = (string)id.Key;
-				resObject = id.Value;
-				this.propsCollection.Add(new ResourceDescriptor(this, resName, resObject));
+				IDictionaryEnumerator id = rr.GetEnumerator();
+				while (id.MoveNext())
+				{
+					resName = (string)id.Key;
+					resObject = id.Value;
+					this.propsCollection.Add(new ResourceDescriptor(this, resName, resObject));
+				}
 			}
-			rr.Close();
+			finally
+			{
+				rr.Close();
+			}
 		}
 		#endregion
 
@@ -413,9 +425,9 @@ namespace ResourceWorkshop
 			}
 			finally
 			{
-				this.dirty=false;
 				sw.Close();
 			}
+			this.dirty=false;
 		}
 
 		/// <summary>
@@ -440,9 +452,9 @@ namespace ResourceWorkshop
 			}
 			finally
 			{
-				this.dirty=false;
 				sw.Close();
 			}
+			this.dirty=false;
 		}
 
 		/// <summary>
@@ -466,9 +478,9 @@ namespace ResourceWorkshop
 			}
 			finally
 			{
-				this.dirty=false;
 				bw.Close();
 			}
+			this.dirty=false;
 		}
 
 		/// <summary>
@@ -519,6 +531,7 @@ namespace ResourceWorkshop
 				if (rw!=null)
 					rw.Close();
 			}
+			this.dirty=false;
 		}
 		private void WriteResourceFile(string fileName)
 		{
@@ -534,21 +547,15 @@ namespace ResourceWorkshop
 				if (rw!=null)
 					rw.Close();
 			}
+			this.dirty=false;
 		}
 
 		public void WriteResources(System.Resources.IResourceWriter rwtr)
 		{
-			try
+			foreach(ResourceDescriptor res in this.propsCollection)
 			{
-				foreach(ResourceDescriptor res in this.propsCollection)
-				{
-					if (res.ResourceValue!=null)
-						rwtr.AddResource(res.ResourceName, res.ResourceValue);
-				}
-			}
-			finally
-			{
-				this.dirty=false;
+				if (res.ResourceValue!=null)
+					rwtr.AddResource(res.ResourceName, res.ResourceValue);
 			}
 		}
 		#endregion

@@ -216,7 +216,7 @@ namespace ResourceWorkshop
 			ofdSelectFile.Filter = strFilter;
 			// Lets a file that does not exist yet be chosen as the target.
 			ofdSelectFile.CheckFileExists = false;
-			ofdSelectFile.DefaultExt = "*.resources";
+			ofdSelectFile.DefaultExt = "resources";
 			ofdSelectFile.Title = myFrmMain.rmMain.GetString("dlgTitle6");
 			if (ofdSelectFile.ShowDialog() == DialogResult.OK)
 			{

@@ -187,6 +187,7 @@ namespace ResourceWorkshop
 			this.lstRelatingFiles.Size = new System.Drawing.Size(496, 116);
 			this.lstRelatingFiles.TabIndex = 2;
 			this.lstRelatingFiles.SelectedIndexChanged += new System.EventHandler(this.lstRelatingFiles_SelectedIndexChanged);
+			this.lstRelatingFiles.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.lstRelatingFiles_ItemCheck);
 			// 
 			// gruUpdateMode
 			// 
@@ -286,6 +287,17 @@ namespace ResourceWorkshop
 				}
 			}
 			ChangeControlState();
+		}
+
+		private void lstRelatingFiles_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
+		{
+			// A check toggled by the space bar, or on the row already selected, changes no
+			// selection. CheckedItems follows only after this event, so the combo is rebuilt once it
+			// has. The constructor rebuilds it itself, before the form has a handle.
+			if (this.IsHandleCreated)
+			{
+				this.BeginInvoke(new EventHandler(lstRelatingFiles_SelectedIndexChanged), new object[] {this, EventArgs.Empty});
+			}
 		}
 
 		private void cboInitiativeFile_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -83,6 +84,15 @@ namespace ResourceWorkshop.Tests
 			frmMain main = Desk.Start();
 			frmChild one = Desk.OpenChild(main, Desk.Write(Path.Combine(folder, "one.resx"), "A", "1", "B", "2", "C", "3"));
 			frmChild two = Desk.OpenChild(main, Desk.Write(Path.Combine(folder, "two.resx"), "B", "2"));
+
+			// A check toggled with the space bar selects no row; the initiative list follows it all the same.
+			Desk.Menu(main, "mnuRelate");
+			frmRelate relate = Desk.Open<frmRelate>();
+			Desk.Find<CheckedListBox>(relate, "lstRelatingFiles").SetItemChecked(1, true);
+			Application.DoEvents();
+			Assert.Equal(new object[] { two.OpenFileName }, Desk.Find<ComboBox>(relate, "cboInitiativeFile").Items.Cast<object>());
+			relate.Close();
+
 			Relate(main, 0, "rdoAutoUpdate");
 			Assert.Equal("one.resx" + main.rmMain.GetString("strRelateInitiative"), one.Text);
 			Assert.Equal("two.resx" + main.rmMain.GetString("strRelatePassive"), two.Text);
