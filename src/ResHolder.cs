@@ -112,10 +112,10 @@ namespace ResourceWorkshop
 			PropertyDescriptorCollection tmpPropsCollection=propsCollection;
 			propsCollection=new PropertyDescriptorCollection(null);
 
-			foreach(PropertyDescriptor widget in tmpPropsCollection)
+			foreach(PropertyDescriptor prop in tmpPropsCollection)
 			{
-				if (widget != pd)
-					propsCollection.Add(widget);
+				if (prop != pd)
+					propsCollection.Add(prop);
 			}
 			dirty=true;
 		}
@@ -124,10 +124,10 @@ namespace ResourceWorkshop
 			PropertyDescriptorCollection tmpPropsCollection=propsCollection;
 			propsCollection=new PropertyDescriptorCollection(null);
 
-			foreach(PropertyDescriptor widget in tmpPropsCollection)
+			foreach(PropertyDescriptor prop in tmpPropsCollection)
 			{
-				if (widget.DisplayName != p_ResourceName)
-					propsCollection.Add(widget);
+				if (prop.DisplayName != p_ResourceName)
+					propsCollection.Add(prop);
 			}
 			dirty=true;
 		}
@@ -172,13 +172,13 @@ namespace ResourceWorkshop
 		}
 		private void ReadTxtFile(string p_FileName)
 		{
-			StreamReader sw;
+			StreamReader sr;
 			string ResName;
 			object ResValue=null;
 			int Pos;
 
-			sw=new StreamReader((System.IO.Stream )File.OpenRead(p_FileName));
-			string line=sw.ReadLine();
+			sr=new StreamReader(File.OpenRead(p_FileName));
+			string line=sr.ReadLine();
 
 			while (line != null)
 			{
@@ -194,9 +194,9 @@ namespace ResourceWorkshop
 						this.propsCollection.Add(new ResourceDescriptor(this, ResName, ResValue));
 					}
 				}
-				line=sw.ReadLine();
+				line=sr.ReadLine();
 			}
-			sw.Close();
+			sr.Close();
 		}
 
 		/// <summary>
@@ -205,7 +205,7 @@ namespace ResourceWorkshop
 		/// </summary>
 		private void ReadRcFile(string p_FileName)
 		{
-			StreamReader sr=new StreamReader((System.IO.Stream)File.OpenRead(p_FileName));
+			StreamReader sr=new StreamReader(File.OpenRead(p_FileName));
 			bool InTable=false, InBlock=false;
 			int Pos;
 
@@ -275,7 +275,7 @@ namespace ResourceWorkshop
 		/// </summary>
 		private void ReadResFile(string p_FileName)
 		{
-			BinaryReader br=new BinaryReader((System.IO.Stream)File.OpenRead(p_FileName));
+			BinaryReader br=new BinaryReader(File.OpenRead(p_FileName));
 			try
 			{
 				Stream st=br.BaseStream;
@@ -343,17 +343,13 @@ namespace ResourceWorkshop
 		private void ReadResXFile(string p_FileName)
 		{
 			ResXResourceReader rr = new ResXResourceReader(p_FileName);
-			string resName;
-			object resObject;
 
 			try
 			{
 				IDictionaryEnumerator id = rr.GetEnumerator();
 				while (id.MoveNext())
 				{
-					resName = (string)id.Key;
-					resObject = id.Value;
-					this.propsCollection.Add(new ResourceDescriptor(this, resName, resObject));
+					this.propsCollection.Add(new ResourceDescriptor(this, (string)id.Key, id.Value));
 				}
 			}
 			finally
@@ -365,17 +361,13 @@ namespace ResourceWorkshop
 		private void ReadResourceFile(string p_FileName)
 		{
 			ResourceReader rr = new ResourceReader(p_FileName);
-			string resName;
-			object resObject;
 
 			try
 			{
 				IDictionaryEnumerator id = rr.GetEnumerator();
 				while (id.MoveNext())
 				{
-					resName = (string)id.Key;
-					resObject = id.Value;
-					this.propsCollection.Add(new ResourceDescriptor(this, resName, resObject));
+					this.propsCollection.Add(new ResourceDescriptor(this, (string)id.Key, id.Value));
 				}
 			}
 			finally
@@ -410,16 +402,14 @@ namespace ResourceWorkshop
 		}
 		private void WriteTxtFile(string fileName)
 		{
-			StreamWriter sw=new StreamWriter((System.IO.Stream)File.Create(fileName), System.Text.Encoding.UTF8);
-			string item="";
+			StreamWriter sw=new StreamWriter(File.Create(fileName), System.Text.Encoding.UTF8);
 			try
 			{
 				foreach(ResourceDescriptor prop in this.propsCollection)
 				{
 					if (prop.ResourceValue!=null && prop.ResourceValue.GetType().Equals(typeof(System.String)))
 					{
-						item=prop.ResourceName + "=" + ((string)prop.ResourceValue);
-						sw.WriteLine(item);
+						sw.WriteLine(prop.ResourceName + "=" + ((string)prop.ResourceValue));
 					}
 				}
 			}
@@ -435,7 +425,7 @@ namespace ResourceWorkshop
 		/// </summary>
 		private void WriteRcFile(string fileName)
 		{
-			StreamWriter sw=new StreamWriter((System.IO.Stream)File.Create(fileName), System.Text.Encoding.UTF8);
+			StreamWriter sw=new StreamWriter(File.Create(fileName), System.Text.Encoding.UTF8);
 			try
 			{
 				sw.WriteLine("STRINGTABLE");
@@ -464,7 +454,7 @@ namespace ResourceWorkshop
 		/// </summary>
 		private void WriteResFile(string fileName)
 		{
-			BinaryWriter bw=new BinaryWriter((System.IO.Stream)File.Create(fileName));
+			BinaryWriter bw=new BinaryWriter(File.Create(fileName));
 			try
 			{
 				WriteResEntry(bw, 0, 0, new byte[0]);
