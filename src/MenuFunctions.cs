@@ -189,8 +189,7 @@ namespace ResourceWorkshop
 			dlg.ShowHelp = false;
 			dlg.DefaultExt = "*.resources";
 			dlg.CheckFileExists = true;
-			string filterText = this.parentForm.rmMain.GetString("strFilterResource");
-			dlg.Filter = filterText;
+			dlg.Filter = this.parentForm.rmMain.GetString("strFilterResource");
 			dlg.Title = this.parentForm.rmMain.GetString("dlgTitle1");
 			if (dlg.ShowDialog()==DialogResult.OK)
 			{
@@ -210,8 +209,7 @@ namespace ResourceWorkshop
 		{	
 			// There is no null check here, so this needs an open document, unlike Add and the
 			// other edit commands.
-			frmChild f = (frmChild) this.parentForm.ActiveMdiChild;
-			f.Close();
+			this.parentForm.ActiveMdiChild.Close();
 		}
 			
 		// View: Close All		
@@ -223,8 +221,7 @@ namespace ResourceWorkshop
 			// and the loop moves on.
 			for(int i=numDocs-1;i>=0;i--)
 			{
-				frmChild p = (frmChild) this.parentForm.MdiChildren[i];
-				p.Close();
+				this.parentForm.MdiChildren[i].Close();
 			}
 		}  		
 
@@ -258,19 +255,18 @@ namespace ResourceWorkshop
 			{				
 				SaveFileDialog dlg = new SaveFileDialog();
 				dlg.Title = this.parentForm.rmMain.GetString("dlgTitle2");
-				string filterText = this.parentForm.rmMain.GetString("strFilterResource");
-				dlg.Filter = filterText;
+				dlg.Filter = this.parentForm.rmMain.GetString("strFilterResource");
 				dlg.ShowHelp = false;
 				dlg.AddExtension = true;
 				dlg.FileName = p.OpenFileName;
 				
-				System.IO.FileInfo vsFileInfo = new System.IO.FileInfo(dlg.FileName);
+				System.IO.FileInfo myFileInfo = new System.IO.FileInfo(dlg.FileName);
 
-				Console.WriteLine(vsFileInfo.Extension.ToLower());
+				Console.WriteLine(myFileInfo.Extension.ToLower());
 				// FilterIndex is 1-based. These numbers assume the resource filter lists its
 				// entries in this order, and entry 1 is used for any other extension. Comparing in
 				// upper case makes the match ignore letter case.
-				switch (vsFileInfo.Extension.ToUpper())
+				switch (myFileInfo.Extension.ToUpper())
 				{
 					case ".RESOURCES":
 						dlg.FilterIndex = 2;
@@ -302,9 +298,7 @@ namespace ResourceWorkshop
 				// Cancelling leaves the document unsaved without any message.
 				if(dlg.ShowDialog()==DialogResult.OK)
 				{
-					String strFileName = dlg.FileName;
-			
-					p.SaveFile(strFileName);
+					p.SaveFile(dlg.FileName);
 				}
 				
 			}
@@ -314,9 +308,8 @@ namespace ResourceWorkshop
 		// View: Save All
 		private void SaveAll()
 		{
-			foreach(Form vcChild in this.parentForm.MdiChildren)
+			foreach(frmChild p in this.parentForm.MdiChildren)
 			{
-				frmChild p = (frmChild) vcChild;
 				if(p.IsNewFile)
 				{
 					// SaveAs always works on the active child, so this child must be activated
@@ -360,8 +353,7 @@ namespace ResourceWorkshop
 			// If no more open documents, exit the application.
 			if(this.parentForm.MdiChildren.Length == 0)
 			{
-				Component parentComponent = this.parentForm;
-				parentComponent.Dispose();
+				this.parentForm.Dispose();
 				Application.Exit();
 			}
 			
@@ -587,12 +579,12 @@ namespace ResourceWorkshop
 		/// </summary>
 		public string GetMenuItemText(string strMenuItemName)
 		{
-			string vsMenuItemText = this.parentForm.rmMain.GetString(strMenuItemName + "_Text");
-			if (vsMenuItemText.Length > 2 && Char.IsNumber(vsMenuItemText, 1) == true)
+			string strMenuItemText = this.parentForm.rmMain.GetString(strMenuItemName + "_Text");
+			if (strMenuItemText.Length > 2 && Char.IsNumber(strMenuItemText, 1) == true)
 			{
-				vsMenuItemText = vsMenuItemText.Substring(2);
+				strMenuItemText = strMenuItemText.Substring(2);
 			}
-			return vsMenuItemText;
+			return strMenuItemText;
 		}
 	}
 }
