@@ -244,8 +244,7 @@ namespace ResourceWorkshop
 				// not rebuilt for nothing.
 				if( _IsInitiative != value) {
 					_IsInitiative = value;
-					EventArgs e = new EventArgs();
-					OnIsRelatedChanged(e);
+					OnIsRelatedChanged(EventArgs.Empty);
 			
 				}
 				else {
@@ -265,8 +264,7 @@ namespace ResourceWorkshop
 			{
 				if( _IsRelated != value) {
 					_IsRelated = value;
-					EventArgs e = new EventArgs();
-					OnIsRelatedChanged(e);
+					OnIsRelatedChanged(EventArgs.Empty);
 				}else {
 					_IsRelated = value;
 				}
@@ -368,21 +366,21 @@ namespace ResourceWorkshop
 		/// </summary>
 		public void ResourceRename()
 		{
-			frmMain f1												= (frmMain)this.ParentForm;
+			frmMain p_ParentForm									= (frmMain)this.ParentForm;
 			try
 			{
 				if(myResGrid.SelectedGridItem != null) {
-					string strText									= f1.rmMain.GetString("frmRename_Text");
-					string strlblText								= f1.rmMain.GetString("lblOldName_Text");
-					string strlblNew								= f1.rmMain.GetString("lblNewName_Text");
-					string strcmdSave								= f1.rmMain.GetString("cmdRename_Text");
-					string strcmdCancel								= f1.rmMain.GetString("cmdCancel_Text");
+					string strText									= p_ParentForm.rmMain.GetString("frmRename_Text");
+					string strlblOld								= p_ParentForm.rmMain.GetString("lblOldName_Text");
+					string strlblNew								= p_ParentForm.rmMain.GetString("lblNewName_Text");
+					string strcmdRename								= p_ParentForm.rmMain.GetString("cmdRename_Text");
+					string strcmdCancel								= p_ParentForm.rmMain.GetString("cmdCancel_Text");
 					// A non-resource row makes this cast fail, and the InvalidCastException
 					// handler below ignores it silently.
 					ResourceDescriptor rd							= (ResourceDescriptor)myResGrid.SelectedGridItem.PropertyDescriptor;
 					string strName									= rd.ResourceName;
 					string strNewName								= strName;
-					frmRename fRename								= new frmRename( strName, strNewName, strText, strlblText, strlblNew, strcmdSave, strcmdCancel);
+					frmRename fRename								= new frmRename( strName, strNewName, strText, strlblOld, strlblNew, strcmdRename, strcmdCancel);
 					if(fRename.ShowDialog() == DialogResult.OK)	{
 						myResHolder.Rename(fRename.txtNewName.Text);
 						rd.ResourceName								= fRename.txtNewName.Text;
@@ -393,8 +391,8 @@ namespace ResourceWorkshop
 			}
 			catch(ApplicationException )
 			{
-				string strText										= f1.rmMain.GetString("ErrorInfo1");
-				string strTitle										= f1.rmMain.GetString("AppTitle");
+				string strText										= p_ParentForm.rmMain.GetString("ErrorInfo1");
+				string strTitle										= p_ParentForm.rmMain.GetString("AppTitle");
 				MessageBox.Show(this, strText, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			catch(InvalidCastException ) 
@@ -541,7 +539,7 @@ namespace ResourceWorkshop
 											frmMain.RelatingForms[i].PasteFromClipboard();
 											// Seek on the target selects the pasted entry there,
 											// so both windows show the same resource.
-											frmMain.RelatingForms[i].Seek(strResourceName, ResourceType);;										
+											frmMain.RelatingForms[i].Seek(strResourceName, ResourceType);										
 										}
 										break;
 									case 2:
@@ -649,8 +647,7 @@ namespace ResourceWorkshop
 					frmMain.RelatingForms[i].IsInitiative		= false;
 					frmMain.RelatingForms[i].IsRelated			= false;
                 }
-				frmChild[] ncFrmChild							= new frmChild[0];
-				frmMain.RelatingForms							= ncFrmChild;
+				frmMain.RelatingForms							= new frmChild[0];
 				frmMain.InitiativeForm							= null;
 				frmMain.intUpdateMode							= 0;
 			}
