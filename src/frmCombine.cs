@@ -234,8 +234,7 @@ namespace ResourceWorkshop
 		private void cmdAddToList_Click(object sender, System.EventArgs e)
 		{
 			System.Windows.Forms.OpenFileDialog ofdSelectFile = new System.Windows.Forms.OpenFileDialog();
-			string strFilter = myFrmMain.rmMain.GetString("strFilterResource");
-			ofdSelectFile.Filter = strFilter;
+			ofdSelectFile.Filter = myFrmMain.rmMain.GetString("strFilterResource");
 			// Several files can be added in one pick; a path already listed is added again, not
 			// skipped.
 			ofdSelectFile.Multiselect = true;
@@ -276,8 +275,7 @@ namespace ResourceWorkshop
 		private void cmdDestination_Click(object sender, System.EventArgs e)
 		{
 			System.Windows.Forms.OpenFileDialog ofdSelectFile = new System.Windows.Forms.OpenFileDialog();
-			string strFilter = myFrmMain.rmMain.GetString("strFilterResource");
-			ofdSelectFile.Filter = strFilter;
+			ofdSelectFile.Filter = myFrmMain.rmMain.GetString("strFilterResource");
 			// Lets a file that does not exist yet be chosen as the target.
 			ofdSelectFile.CheckFileExists = false;
 			ofdSelectFile.DefaultExt = "resources";
@@ -297,8 +295,8 @@ namespace ResourceWorkshop
 			try
 			{
 				ResHolder rhResult;
-				string strInfomation, strItemValue;
-				string strErrorInfo, strErrorItemValue;
+				string strInfomation, strTitle;
+				string strErrorInfo, strErrorTitle;
 
 				try
 				{
@@ -310,20 +308,20 @@ namespace ResourceWorkshop
 
 					rhResult.SaveToFile(this.txtDestination.Text);
 					strInfomation = myFrmMain.rmMain.GetString("Infomation2");
-					strItemValue = myFrmMain.rmMain.GetString("AppTitle");
+					strTitle = myFrmMain.rmMain.GetString("AppTitle");
 					MessageBox.Show(this, 
 						strInfomation, 
-						strItemValue, 
+						strTitle, 
 						MessageBoxButtons.OK, 
 						MessageBoxIcon.Information);
 				}
 				catch
 				{
 					strErrorInfo = myFrmMain.rmMain.GetString("ErrorInfo4");
-					strErrorItemValue = myFrmMain.rmMain.GetString("AppTitle");
+					strErrorTitle = myFrmMain.rmMain.GetString("AppTitle");
 					MessageBox.Show(this, 
 						strErrorInfo, 
-						strErrorItemValue, 
+						strErrorTitle, 
 						MessageBoxButtons.OK, 
 						MessageBoxIcon.Stop);
 				}

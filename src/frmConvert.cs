@@ -199,8 +199,7 @@ namespace ResourceWorkshop
 		private void cmdSource_Click(object sender, System.EventArgs e)
 		{
 			System.Windows.Forms.OpenFileDialog ofdSelectFile = new System.Windows.Forms.OpenFileDialog();
-			string strFilter = myFrmMain.rmMain.GetString("strFilterResource");
-			ofdSelectFile.Filter = strFilter;
+			ofdSelectFile.Filter = myFrmMain.rmMain.GetString("strFilterResource");
 			ofdSelectFile.ReadOnlyChecked = true;
 			ofdSelectFile.Title = myFrmMain.rmMain.GetString("dlgTitle5");
 			if (ofdSelectFile.ShowDialog() == DialogResult.OK)
@@ -212,8 +211,7 @@ namespace ResourceWorkshop
 		private void cmdDestination_Click(object sender, System.EventArgs e)
 		{
 			System.Windows.Forms.OpenFileDialog ofdSelectFile = new System.Windows.Forms.OpenFileDialog();
-			string strFilter = myFrmMain.rmMain.GetString("strFilterResource");
-			ofdSelectFile.Filter = strFilter;
+			ofdSelectFile.Filter = myFrmMain.rmMain.GetString("strFilterResource");
 			// Lets a file that does not exist yet be chosen as the target.
 			ofdSelectFile.CheckFileExists = false;
 			ofdSelectFile.DefaultExt = "resources";
@@ -236,20 +234,20 @@ namespace ResourceWorkshop
 					ResHolder rhResult = new ResHolder(this.txtSource.Text);
 					rhResult.SaveToFile(this.txtDestination.Text);
 					string strInfomation = myFrmMain.rmMain.GetString("Infomation1");
-					string strItemValue = myFrmMain.rmMain.GetString("AppTitle");
+					string strTitle = myFrmMain.rmMain.GetString("AppTitle");
 					MessageBox.Show(this, 
 						strInfomation, 
-						strItemValue, 
+						strTitle, 
 						MessageBoxButtons.OK, 
 						MessageBoxIcon.Information);
 				}
 				catch
 				{
 					string strErrorInfo = myFrmMain.rmMain.GetString("ErrorInfo2");
-					string strErrorItemValue = myFrmMain.rmMain.GetString("AppTitle");
+					string strErrorTitle = myFrmMain.rmMain.GetString("AppTitle");
 					MessageBox.Show(this, 
 						strErrorInfo, 
-						strErrorItemValue, 
+						strErrorTitle, 
 						MessageBoxButtons.OK, 
 						MessageBoxIcon.Stop);
 				}
@@ -262,10 +260,10 @@ namespace ResourceWorkshop
 			else
 			{
 				string strErrorInfo = this.txtSource.Text + myFrmMain.rmMain.GetString("ErrorInfo3");
-				string strErrorItemValue = myFrmMain.rmMain.GetString("AppTitle");
+				string strErrorTitle = myFrmMain.rmMain.GetString("AppTitle");
 				MessageBox.Show(this, 
 					strErrorInfo, 
-					strErrorItemValue, 
+					strErrorTitle, 
 					MessageBoxButtons.OK, 
 					MessageBoxIcon.Warning);
 
