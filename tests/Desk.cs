@@ -155,11 +155,8 @@ namespace ResourceWorkshop.Tests
 		/// <summary>The labels of a document's grid rows, sorted.</summary>
 		public static string Rows(frmChild child)
 		{
-			GridItem item = Grid(child).SelectedGridItem;
-			while (item.Parent != null)
-				item = item.Parent;
 			List<string> labels = new List<string>();
-			foreach (GridItem row in item.GridItems)
+			foreach (GridItem row in child.SeekRoot().GridItems)
 				labels.Add(row.Label);
 			labels.Sort();
 			return string.Join(";", labels);
